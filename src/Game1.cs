@@ -2,7 +2,6 @@ using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
@@ -31,7 +30,7 @@ namespace LightCycles
 
         Player[] players;//массив мотоциклистов
 
-        int numbPlayers = 2;
+        int numbPlayers = 3;
 
 
         public Game1()
@@ -95,6 +94,7 @@ namespace LightCycles
          switch (currentGameState)
          {
              case GameState.TitleScreen: this.IsMouseVisible = true;//показываю реальную мышь темру и обновляю
+                 UpdateTitleScreen(gameTime);
                  break;
              case GameState.Playing:UpdateGamePlaying(gameTime); break;
              case GameState.GameOver:UpdateGameOver(gameTime); break;
@@ -103,6 +103,16 @@ namespace LightCycles
                  break;
          }
             base.Update(gameTime);
+        }
+
+        private void UpdateTitleScreen(GameTime gameTime)
+        {
+            KeyboardState KeyboardState = Keyboard.GetState();
+            if (previousKeyboardState.IsKeyDown(Keys.Space) && KeyboardState.IsKeyUp(Keys.Space))//пробел начинает раунд
+            {
+                currentGameState = GameState.Playing;
+            }
+            previousKeyboardState = KeyboardState;
         }
 
         private void UpdatePaused(GameTime gameTime)
