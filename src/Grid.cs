@@ -45,7 +45,7 @@ namespace LightCycles
         {
             for (int x = 0; x < Width; x++)
                 for (int y = 0; y < Height; y++)
-                    if (cells[x, y] != Color.Transparent)
+                    if (!IsFree(new Point(x, y)))
                         spriteBatch.Draw(blank, CellRectangle(new Point(x, y)), cells[x, y]);//рисую стену или след
         }
     }
