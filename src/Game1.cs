@@ -61,6 +61,7 @@ namespace LightCycles
         protected override void LoadContent()
         {
             // Create a new SpriteBatch, which can be used to draw textures.
+            spriteBatch?.Dispose();//новый раунд заменяет прежний
             spriteBatch = new SpriteBatch(GraphicsDevice);
 
             players = new Player[numbPlayers];
