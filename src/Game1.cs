@@ -39,9 +39,6 @@ namespace LightCycles
             Content.RootDirectory = "Content";
             graphics.IsFullScreen = true;
             TargetElapsedTime = TimeSpan.FromSeconds(1.0 / 30.0);
-            // This value replaces the one set just above. 333333 ticks of 100 ns each is about
-            // 33.3 ms, so Update is aimed at roughly 30 calls per second.
-            TargetElapsedTime = TimeSpan.FromTicks(333333);
         }
 
         /// <summary>
